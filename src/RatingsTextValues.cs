@@ -1,0 +1,12 @@
+// RatingsTextValues allows customisation of the text used in ratings dialogs.
+
+
+public class RatingsTextValues {
+
+	public RatingsTextValues() {
+	}
+	
+	public static string RateThisApp = "Rate This App";
+	public static string AreYouEnjoyingThisApp = "Are You Enjoying This App?";
+	public static string WouldYouLikeToRateThisApp = "Would You Like To Rate This App?";
+}
