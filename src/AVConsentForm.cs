@@ -64,6 +64,8 @@ public class AVConsentForm : IMenu
     void Start()
 	{
         m_MenuDeath = FindObjectOfType(typeof(MenuDeath)) as MenuDeath;
+        YesButton.onClick.AddListener(YesOnClick);
+        NoButton.onClick.AddListener(NoOnClick);
 	}
 	public static bool shownForm = false;
 	void Update()

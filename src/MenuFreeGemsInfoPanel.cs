@@ -8,6 +8,10 @@ public class MenuFreeGemsInfoPanel : IMenu
     public MenuFreeGemsInfoPanel()
     {
     }
+    void Start()
+    {
+        ButtonGetFreeGems.onClick.AddListener(ButtonGetFreeGemsOnClick);
+    }
     private void ButtonGetFreeGemsOnClick()
     {
         // The pref flag makes this a one-time grant; once set to 1, later clicks add nothing, and

@@ -16,9 +16,13 @@ public class PopUpUtility : MonoBehaviour
 		closeButton.onClick.AddListener(ClosePopUp);
 	}
 	
+	/// <summary>
+	/// Opening the popup hides the top bar.
+	/// </summary>
 	void ClickPopUp ()
 	{
-		
+		topBar.SetActive(false);
+		popUp.gameObject.SetActive(true);
 	}
 
 	/// <summary>

@@ -6,10 +6,10 @@ using UnityEngine;
 /// </summary>
 public class PowerUpObject
 {
-	public AVManagedGameObject mesh;
+	public PooledObject mesh;
 	public PowerUpType type;
 
-	public PowerUpObject( AVManagedGameObject _mesh, PowerUpType _type )
+	public PowerUpObject( PooledObject _mesh, PowerUpType _type )
 	{
 		mesh = _mesh;
 		type = _type;

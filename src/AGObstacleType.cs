@@ -1,0 +1,6 @@
+/// <summary>
+/// The kind of an obstacle; no script reads a member of it.
+/// </summary>
+public enum AGObstacleType
+{
+}
