@@ -190,12 +190,12 @@ public class ComponentTests
 		go.AddComponent<PluginReciver>().SubscriptionCallback("renewed");
 		go.SendMessage("MessageReceiver", "bought");
 		Host.Frame();
-		Assert.Equal("renewed\nbought\n", Host.Labels[0]);
+		Assert.Contains("GUI: renewed\nbought\n\n", SceneTests.Screen());
 
 		Host.PressGui("Clear");
 		Host.Frame();
 		Host.Frame();
-		Assert.Equal(string.Empty, Host.Labels[0]);
+		Assert.Contains("GUI: \nGUI: SetUp", SceneTests.Screen());
 	}
 
 	[Fact]

@@ -36,11 +36,6 @@ namespace UnityEngine
 		private static double time;
 		private static int frameCount;
 
-		/// <summary>
-		/// The labels the GUI drew in the last frame.
-		/// </summary>
-		public static List<string> Labels { get { return labels; } }
-
 		public static void Frame()
 		{
 			frameCount++;
