@@ -153,6 +153,7 @@ public class AVConsentForm : IMenu
 
 			downloadedEEALocation = true;
 		}
+		www.Dispose();
 	}
 
 	public void ShowConsentForm()
@@ -165,11 +166,13 @@ public class AVConsentForm : IMenu
     }
 
     /// <summary>
-    /// Marks the choice as made before storing it, so both answers stop the form from showing.
+    /// Marks the choice as made before storing it, so both answers stop the form from showing and
+    /// give back the main menu's back key.
     /// </summary>
     public void SetPersonalisedAdsStatus(bool areAllowed)
     {
         hasPickedConsent = true;
+        shownForm = false;
         personalisedAdsAllowed = areAllowed;
     }
 }

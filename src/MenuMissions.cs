@@ -14,7 +14,7 @@ public class MenuMissions : IMenu {
 	public Sprite selectedSprite;
 	public Sprite deselectedSprite;
 
-	private Queue<IEnumerator> coroutineQueue;
+	private Queue<IEnumerator> coroutineQueue = new Queue<IEnumerator>();
 
 	public GameObject MissionTab;
 	public GameObject DailyTaskTab;
@@ -70,8 +70,6 @@ public class MenuMissions : IMenu {
 	public override void Show ()
 	{
 		base.Show ();
-        // Show can run before Start has created the queue, and Clear would then throw on a null
-        // queue; Start runs only once the object is first enabled.
         this.coroutineQueue.Clear();
 
         dailyTaskPanel.UpdateLetters ();

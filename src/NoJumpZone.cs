@@ -37,6 +37,11 @@ public class NoJumpZone : MonoBehaviour
        _JumpZones.Add(this);
     }
 
+    void OnDestroy()
+    {
+        _JumpZones.Remove(this);
+    }
+
     private bool IsVectorInZone(Vector3 position)
     {
         // Inactive zones stay registered but are skipped. The squared distance is compared with

@@ -245,7 +245,7 @@ public class PlayerPowerups
 					GameAudioController.PlayPowerUp();
 
 					// start a timer for this powerup
-					TempData.BoostTimeRemaining = SaveData.SprintLengths[ SaveData.DoubleJump ];
+					TempData.BoostTimeRemaining = SaveData.SprintLengths[ SaveData.Sprint ];
 					break;
 				case PowerUpType.Magnet:
 					GameAudioController.PlayPowerUp();

@@ -13,8 +13,8 @@ public class PooledObject : MonoBehaviour
 
 	void Awake()
     {
-        // A cached transform set in the Inspector is kept; otherwise both caches are filled here.
-        if (transformCached == null)
+        // Caches set in the Inspector are kept when both are set; otherwise both are filled here.
+        if (transformCached == null || gameObjCached == null)
         {
             gameObjCached = gameObject;
             transformCached = gameObjCached.transform;

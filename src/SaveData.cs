@@ -44,6 +44,12 @@ public static class SaveData
 		set { PlayerPrefs.SetInt("UnopenedBoxes", value); }
 	}
 
+	public static int Sprint
+	{
+		get { return PlayerPrefs.GetInt("Sprint", 0); }
+		set { PlayerPrefs.SetInt("Sprint", value); }
+	}
+
 	public static int DoubleJump
 	{
 		get { return PlayerPrefs.GetInt("DoubleJump", 0); }

@@ -143,6 +143,8 @@ public class ComponentTests
 		Assert.False(NoJumpZone.IsInNoJumpZone(new Vector3(102, 0, 0)));
 		go.SetActive(false);
 		Assert.False(NoJumpZone.IsInNoJumpZone(new Vector3(101, 0, 0)));
+		UnityEngine.Object.Destroy(go);
+		Assert.False(NoJumpZone.IsInNoJumpZone(new Vector3(101, 0, 0)));
 	}
 
 	[Fact]

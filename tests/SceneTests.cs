@@ -181,7 +181,7 @@ public class SceneTests
 	}
 
 	[Fact]
-	public void BackOnTheMainMenuExitsUnlessTheConsentFormHasShown()
+	public void BackOnTheMainMenuExitsUnlessTheConsentFormIsUp()
 	{
 		string exit = "AndroidJavaObject com.unity3d.player.UnityPlayer.currentActivity.U3DToAndroidExit()";
 		Assert.Contains(exit, Output(delegate
@@ -194,6 +194,11 @@ public class SceneTests
 		{
 			Load(InEea);
 			Host.Frame();
+			Host.Press(KeyCode.Escape);
+			Host.Frame();
+		}));
+		Assert.Contains(exit, Output(delegate
+		{
 			Host.Click("YesButton");
 			Host.Press(KeyCode.Escape);
 			Host.Frame();
@@ -203,6 +208,10 @@ public class SceneTests
 	[Fact]
 	public void MissionsMenuShowsTheWordAndProgressSwitchesTabsAndGoesBack()
 	{
+		Load(Outside);
+		menus.DisplayMissionsMenu();
+		Assert.Equal(DailyTaskManager.Manager.GetCurrentWord(), ((MenuMissions)menus.MissionsMenu).dailyTaskPanel.WordText.text);
+
 		Start(true);
 		DailyTaskManager.Manager.AwardLetter();
 		Mission.AddProgressToMissions(MissionType.PickUpMagnet, 2);
@@ -284,6 +293,7 @@ public class SceneTests
 	public void PowerUpsAtThePlayerTakeEffectCountAndLeaveTheCell()
 	{
 		Start(false);
+		SaveData.DoubleJump = 1;
 		List<PowerUpObject> placed = new List<PowerUpObject>(TempData.PlayerCurrentCell.PowerUps);
 		PooledObject far = new GameObject("FarMagnet").AddComponent<PooledObject>();
 		far.transform.position = new Vector3(0, 0, 3);
@@ -304,7 +314,7 @@ public class SceneTests
 		Assert.Equal("你获得一个礼物箱!", NotificationDropdown.Instance.NotificationTitle.text);
 		Assert.Equal(1, DailyTaskManager.Manager.GetCurrentProgress().Length);
 		Assert.True(player.Powerups.CanDoubleJump);
-		Assert.Equal(SaveData.DoubleJumpLengths[0], TempData.DoubleJumpTimeRemaining);
+		Assert.Equal(SaveData.DoubleJumpLengths[1], TempData.DoubleJumpTimeRemaining);
 
 		Assert.Equal(6, Progress(MissionType.PickUpPowerup));
 		Assert.Equal(1, Progress(MissionType.PickUpMagnet));

@@ -123,7 +123,7 @@ namespace UnityEngine
 	/// A real HTTP GET through System.Net.Http, which honours the http_proxy setting. Plain: the
 	/// request runs to its end here, so it is done when isDone is first read.
 	/// </summary>
-	public class WWW
+	public class WWW : IDisposable
 	{
 		public bool isDone { get; private set; }
 		public string text { get; private set; }
@@ -144,6 +144,13 @@ namespace UnityEngine
 				error = e.GetBaseException().Message;
 			}
 			isDone = true;
+		}
+
+		/// <summary>
+		/// Nothing is held once the reply has been read.
+		/// </summary>
+		public void Dispose()
+		{
 		}
 	}
 

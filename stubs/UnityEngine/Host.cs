@@ -188,7 +188,7 @@ namespace UnityEngine
 			return live;
 		}
 
-		private static void Call(Component c, string method)
+		internal static void Call(Component c, string method)
 		{
 			Type type = c.GetType();
 			string key = type.FullName + "." + method;

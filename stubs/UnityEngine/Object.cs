@@ -86,7 +86,13 @@ namespace UnityEngine
 
 		public bool activeInHierarchy
 		{
-			get { return !destroyed && active && (transform.parent == null || transform.parent.gameObject.activeInHierarchy); }
+			get
+			{
+				// As in the engine, a destroyed object can no longer be asked.
+				if (destroyed)
+					throw new InvalidOperationException("The GameObject " + name + " has been destroyed");
+				return active && (transform.parent == null || transform.parent.gameObject.activeInHierarchy);
+			}
 		}
 
 		/// <summary>
@@ -152,13 +158,13 @@ namespace UnityEngine
 
 		internal override void Kill()
 		{
-			base.Kill();
 			foreach (Component c in components)
 				c.Kill();
 			while (transform.childCount > 0)
 				transform.GetChild(0).gameObject.Kill();
 			transform.SetParent(null);
 			Host.objects.Remove(this);
+			base.Kill();
 		}
 	}
 
@@ -169,6 +175,16 @@ namespace UnityEngine
 		internal bool started;
 
 		public GameObject gameObject { get; internal set; }
+
+		/// <summary>
+		/// A component that has woken gets OnDestroy.
+		/// </summary>
+		internal override void Kill()
+		{
+			if (awoken && !destroyed)
+				Host.Call(this, "OnDestroy");
+			base.Kill();
+		}
 
 		public Transform transform { get { return gameObject.transform; } }
 
