@@ -26,12 +26,12 @@ public class MenuMissions : IMenu {
 
     public override void GemClick()
     {
-        Singleton<NMenuManager>.Instance.DisplayPurchaseMenu();
+        NMenuManager.Instance.DisplayPurchaseMenu();
     }
 
     public override void CoinClick()
     {
-        Singleton<NMenuManager>.Instance.DisplayPurchaseMenu();
+        NMenuManager.Instance.DisplayPurchaseMenu();
     }
 
     void Start()
@@ -94,7 +94,7 @@ public class MenuMissions : IMenu {
         if (!MissionsAnimating)
         {
             GameAudioController.PlayMenuBack();
-            Singleton<NMenuManager>.Instance.DisplayMainMenu();
+            NMenuManager.Instance.DisplayMainMenu();
         }
     }
 }

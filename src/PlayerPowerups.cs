@@ -38,7 +38,7 @@ public class PlayerPowerups
 				TempData.CurrentSubTheme = enCellSubTheme.Default;
 			}
 
-			Singleton<csGranRun>.Instance.ShowRainbow();
+			csGranRun.Instance.ShowRainbow();
 			
 			// update the bar
 			if(TempData.CoinSprintValue == 200)
@@ -79,7 +79,7 @@ public class PlayerPowerups
 				}
 
 				AGSegmentManager.timeSinceTransition = 0;
-				Singleton<csGranRun>.Instance.DestroyAndCreate(endTut, true);
+				csGranRun.Instance.DestroyAndCreate(endTut, true);
 			}
 
 		}
@@ -180,7 +180,7 @@ public class PlayerPowerups
 		{
 			TempData.ScoreMultiplier = 1;
 			// fade hud score
-			Singleton<NMenuManager>.Instance.UpdateMultiplyerDisplay();
+			NMenuManager.Instance.UpdateMultiplyerDisplay();
 		}
 
 
@@ -263,7 +263,7 @@ public class PlayerPowerups
 					TempData.ScoreMultiplier = 2;
 
 					// fade hud score
-					Singleton<NMenuManager>.Instance.UpdateMultiplyerDisplay();
+					NMenuManager.Instance.UpdateMultiplyerDisplay();
 
 					Mission.AddProgressToMissions( MissionType.PickupDoubleScore, 1 );
 
@@ -274,7 +274,7 @@ public class PlayerPowerups
 					break;
 				case PowerUpType.MysteryBox:
 					SaveData.UnopenedBoxes += 1;
-					Singleton<NMenuManager>.Instance.SendNotification( "你获得一个礼物箱!", string.Empty );
+					NMenuManager.Instance.SendNotification( "你获得一个礼物箱!", string.Empty );
 
 					Mission.AddProgressToMissions( MissionType.CollectMysteryBoxes, 1 );
 					break;
