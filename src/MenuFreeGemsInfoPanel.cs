@@ -5,9 +5,6 @@ public class MenuFreeGemsInfoPanel : IMenu
 {
     public GameObject ScaleParent;
     public Button ButtonGetFreeGems;
-    public MenuFreeGemsInfoPanel()
-    {
-    }
     void Start()
     {
         ButtonGetFreeGems.onClick.AddListener(ButtonGetFreeGemsOnClick);

@@ -3,8 +3,6 @@ using UnityEngine;
 public class PowerBar : MonoBehaviour 
 {
 	
-	public PowerBar(){}
-	
 
 	public enum PowerType
 	{
@@ -61,7 +59,7 @@ public class PowerBar : MonoBehaviour
 			{
 				// Segment i lights when i/n is below value, so with 10 segments, 0.25 lights
 				// segments 0 to 2.
-				float barPortion = (float)i / (float)bars.Length;
+				float barPortion = (float)i / bars.Length;
 
 				if( barPortion < value )
 				{

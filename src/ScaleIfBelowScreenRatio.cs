@@ -12,7 +12,7 @@ public class ScaleIfBelowScreenRatio : MonoBehaviour
     {
         // Height over width, so portrait screens give ratios above 1; a 1920x1080 portrait screen
         // gives 1.78.
-        float screenRatio = (float)Screen.height / (float)Screen.width;
+        float screenRatio = (float)Screen.height / Screen.width;
         if(screenRatio < minRatio) {
             transform.localScale = new Vector3(XScale, yScale, zScale);
             return true;
