@@ -6,7 +6,7 @@ public class NoJumpZone : MonoBehaviour
 {
     public float Radius = 1.0f;
 
-    private static List<NoJumpZone> _JumpZones = new List<NoJumpZone>();
+    private static List<NoJumpZone> _NoJumpZones = new List<NoJumpZone>();
 
     /// <summary>
     /// Returns true if any registered zone contains the point, and false when no zone is
@@ -14,17 +14,15 @@ public class NoJumpZone : MonoBehaviour
     /// </summary>
     public static bool IsInNoJumpZone(Vector3 position)
     {
-        for (_zi = 0; _zi < _JumpZones.Count; _zi++)
+        for (int i = 0; i < _NoJumpZones.Count; i++)
         {
-            if (_JumpZones[_zi].IsVectorInZone(position))
+            if (_NoJumpZones[i].IsVectorInZone(position))
                 return true;
         }
 
         return false;
 
     }
-
-    private static int _zi;
 
     private GameObject m_CachedGameObject;
     private Transform m_CachedTransform;
@@ -34,12 +32,12 @@ public class NoJumpZone : MonoBehaviour
         m_CachedGameObject = gameObject;
         m_CachedTransform = m_CachedGameObject.transform;
        // Registration happens in Start, so a zone only counts once its Start has run.
-       _JumpZones.Add(this);
+       _NoJumpZones.Add(this);
     }
 
     void OnDestroy()
     {
-        _JumpZones.Remove(this);
+        _NoJumpZones.Remove(this);
     }
 
     private bool IsVectorInZone(Vector3 position)
